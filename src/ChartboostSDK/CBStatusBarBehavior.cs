@@ -1,0 +1,12 @@
+namespace ChartboostSDK
+{
+    /// <summary>
+    /// Explicit numbers are passed to native code.
+    /// </summary>
+    public enum CBStatusBarBehavior
+    {
+        Ignore = 0,
+        RespectButtons = 1,
+        Respect = 2
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GoalNumImage : MonoBehaviour {
+
+    Image selfImage;
+
+    void Start()
+    {
+        selfImage = GetComponent<Image>();
+    }
+
+    void Update()
+    {
+        // Sprites are read at index 2 × goalNumber − 1, so the goal 6 uses sprite 11.
+        selfImage.sprite = MyClass.BlockSpriteResources[2 * MyClass.goalNumber - 1];
+    }
+}

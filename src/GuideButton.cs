@@ -26,8 +26,8 @@ public class GuideButton : MonoBehaviour
         MyClass.score[MyClass.gameMode] = 0;
         MyClass.isGuiding = true;
 
-        // Panel clicks stay blocked until an animation event calls GuidePanelClickActive.
-        GameController.Instance.guidePanelClickEnable = false;
+        // The Game scene's new controller keeps panel clicks blocked until an animation event calls
+        // GuidePanelClickActive.
         Application.LoadLevel("Game");
     }
 }

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ArcadeButton : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    public void ArcadeButtonClick()
+    {
+        if (MyClass.secondaryMenuClickEnable == true)
+        {
+            MyClass.secondaryMenuClickEnable = false;
+            MyClass.AudioPlay(GameObject.Find("BackGroundPlayer").audio, MyClass.AudioResources[14], MyClass.soundEnable);
+            // Mode 1 is set before the load, so the Game scene starts in that mode.
+            MyClass.gameMode = 1;
+            Application.LoadLevel("Game");
+            
+        }
+    }
+}

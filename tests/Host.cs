@@ -63,7 +63,7 @@ static class Host
     // No touching pair, but for the two 9s at the top left.
     public static readonly string[] LastPair = { "9 9 7 8 7", "8 7 8 7 8", "7 8 7 8 7", "8 7 8 7 8", "7 8 7 8 7" };
 
-    public static GameObject Find(string name) => Player.Objects.FirstOrDefault(g => g.name == name);
+    public static GameObject Find(string name) => GameObject.Find(name);
 
     public static bool Active(string name) => Find(name) != null;
 

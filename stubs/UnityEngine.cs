@@ -352,7 +352,8 @@ namespace UnityEngine
         // Takes the object out of the scene: a prefab, or an asset that Resources holds.
         public static GameObject Prefab(GameObject go)
         {
-            objects.RemoveAll(g => go.Subtree().Contains(g));
+            var subtree = go.Subtree().ToList();
+            objects.RemoveAll(subtree.Contains);
             return go;
         }
 

@@ -63,11 +63,9 @@ static class Host
     // No touching pair, but for the two 9s at the top left.
     public static readonly string[] LastPair = { "9 9 7 8 7", "8 7 8 7 8", "7 8 7 8 7", "8 7 8 7 8", "7 8 7 8 7" };
 
-    public static GameObject Find(string name) => GameObject.Find(name);
+    public static bool Active(string name) => GameObject.Find(name) != null;
 
-    public static bool Active(string name) => Find(name) != null;
-
-    public static string Sprite(string name) => Find(name).GetComponent<UnityEngine.UI.Image>().sprite.name;
+    public static string Sprite(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Image>().sprite.name;
 
     public static AudioSource Music => GameObject.Find("BackGroundPlayer").audio;
 

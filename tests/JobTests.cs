@@ -126,7 +126,7 @@ public class JobTests
         Do("wait 2");
         Assert.True(Active("WinImage"));
         Assert.Equal("logo-mode0-record", Sprite("LevelLogo"));
-        Assert.True(Find("LightImage").GetComponent<Image>().enabled);
+        Assert.True(GameObject.Find("LightImage").GetComponent<Image>().enabled);
     }
 
     [Fact]
@@ -167,7 +167,7 @@ public class JobTests
         Play("FlashButton");
         Board("1 2 1 2 1", "2 1 2 1 2", "1 2 1 2 1", "2 1 2 1 2", "1 1 2 1 2");
         Do("wait 1", "tap 0 0", "wait 1");
-        Assert.InRange(Find("FlashTimeSlider").GetComponent<Slider>().value, 1.9f, 2.1f);
+        Assert.InRange(GameObject.Find("FlashTimeSlider").GetComponent<Slider>().value, 1.9f, 2.1f);
         Do("tap 0 0", "wait 0.1");
         Assert.InRange(Game.flashTotalTime, 2.8f, 3f);
         Do("wait 3.1");
@@ -300,7 +300,7 @@ public class JobTests
     {
         Play();
         Do("wait 1");
-        Transform background = Find("BackgroundImage").transform;
+        Transform background = GameObject.Find("BackgroundImage").transform;
         Assert.InRange(background.GetChild(0).position.y, -6.6f, 0);
         Do("wait 30");
         Assert.InRange(Player.Objects.Count(g => g.GetComponent<Fragment>() != null), 30, 35);
@@ -319,7 +319,7 @@ public class JobTests
 
         Launch("");
         Do("wait 0.5");
-        Image mask = Find("MaskOneImage").GetComponent<Image>();
+        Image mask = GameObject.Find("MaskOneImage").GetComponent<Image>();
         bool shown = mask.enabled;
         Do("wait 0.4");
         Assert.NotEqual(shown, mask.enabled);

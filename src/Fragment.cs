@@ -15,7 +15,7 @@ public class Fragment : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		currentTime += Time.deltaTime;
-		transform.Translate(translateDirection * translateSpeed * Time.deltaTime);
+		transform.Translate(translateDirection * translateSpeed * Time.deltaTime, Space.World);
 		transform.Rotate(Vector3.forward * rotateSpeed * Time.deltaTime);
 		// Each fragment is destroyed after 20 seconds, so spawned fragments never pile up.
 		if (currentTime >= 20) {

@@ -176,10 +176,18 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
-        public void Translate(Vector3 translation) => position += translation;
+        // In the object's own axes unless told World: turned by its rotation about z, the only turn the code makes.
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+        {
+            float angle = relativeTo == Space.Self ? rotation.eulerAngles.z * Mathf.PI / 180 : 0;
+            position += new Vector3(translation.x * Mathf.Cos(angle) - translation.y * Mathf.Sin(angle),
+                                    translation.x * Mathf.Sin(angle) + translation.y * Mathf.Cos(angle), translation.z);
+        }
 
         public void Rotate(Vector3 eulers) => rotation.eulerAngles += eulers;
     }
+
+    public enum Space { World, Self }
 
     public struct Vector3
     {

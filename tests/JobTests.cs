@@ -302,6 +302,8 @@ public class JobTests
         Do("wait 1");
         Transform background = GameObject.Find("BackgroundImage").transform;
         Assert.InRange(background.GetChild(0).position.y, -6.6f, 0);
+        Do("wait 10");
+        Assert.True(background.GetChild(0).position.y > 0);
         Do("wait 30");
         Assert.InRange(Player.Objects.Count(g => g.GetComponent<Fragment>() != null), 30, 35);
 

@@ -805,7 +805,7 @@ public class GameController : MonoBehaviour {
         blockClickEnable = true;
 
         //判断游戏是否失败
-        if (GameDefeatJudgement())
+        if (GameDefeatJudgement() && !GameWinJudgement())
         {
             GameDefeat();
         }
@@ -820,7 +820,7 @@ public class GameController : MonoBehaviour {
         if (!secondaryGoalNumCompleted)//当副目标没有完成时
         {
             //判断是否达到副目标
-            if (currentMaxValue == MyClass.secondaryGoalNumer)
+            if (currentMaxValue == MyClass.secondaryGoalNumer && MyClass.gameState == GameState.Playing)
             {
                 SecondaryGoalCompleted();
 

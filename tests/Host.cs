@@ -63,6 +63,9 @@ static class Host
     // No touching pair, but for the two 9s at the top left.
     public static readonly string[] LastPair = { "9 9 7 8 7", "8 7 8 7 8", "7 8 7 8 7", "8 7 8 7 8", "7 8 7 8 7" };
 
+    // No touching pair, but for the two of that value at the top left; no block dealt beside them makes one.
+    public static string[] Stuck(int value) => new[] { $"{value} {value} 9 8 9", "8 9 8 9 8", "9 8 9 8 9", "8 9 8 9 8", "9 8 9 8 9" };
+
     public static bool Active(string name) => GameObject.Find(name) != null;
 
     public static string Sprite(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Image>().sprite.name;

@@ -111,6 +111,13 @@ public class JobTests
         Do("tap NewGoalButton", "wait 0.1");
         Assert.True(Active("DefeatImage"));
         Assert.False(Active("ElevenImage"));
+
+        // An 11 that leaves no pair is a defeat alone.
+        Play();
+        Board(Stuck(10));
+        Merge(0, 4);
+        Assert.Equal(GameState.Defeat, MyClass.gameState);
+        Assert.False(Active("ElevenImage"));
     }
 
     [Fact]
@@ -127,6 +134,15 @@ public class JobTests
         Assert.True(Active("WinImage"));
         Assert.Equal("logo-mode0-record", Sprite("LevelLogo"));
         Assert.True(GameObject.Find("LightImage").GetComponent<Image>().enabled);
+
+        // A 12 that leaves no pair is a win alone.
+        Play();
+        Board(Stuck(11));
+        Merge(0, 4);
+        Assert.Equal(GameState.Win, MyClass.gameState);
+        Do("wait 2");
+        Assert.True(Active("WinImage"));
+        Assert.False(Active("DefeatImage"));
     }
 
     [Fact]

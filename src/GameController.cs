@@ -477,7 +477,7 @@ public class GameController : MonoBehaviour {
     /// <summary>
     /// 获得当前移动完成后游戏场景方块中blockValue最大值
     /// </summary>
-    public void GetMaxBlockValue1()
+    public void GetAdjustedMaxBlockValue()
     {
         int maxBlockValue = 0;
 
@@ -499,7 +499,7 @@ public class GameController : MonoBehaviour {
     /// </summary>
     public void CreatRandomBlockValue()
     {
-        int index1 = 0;
+        int index = 0;
         int randomNum = 0;
 
         blockRandomValue = new int[MyClass.row * MyClass.colume];
@@ -508,10 +508,10 @@ public class GameController : MonoBehaviour {
         //创建随机数组
         blockRandomValue[0] = 4;
         randomNum = UnityEngine.Random.Range(1, 9);
-        for (index1 = 1; index1 < randomNum + 1; index1++)
-            blockRandomValue[index1] = 3;
-        for (index1 = randomNum + 1; index1 < MyClass.row * MyClass.colume; index1++)
-            blockRandomValue[index1] = UnityEngine.Random.Range(1, 3);
+        for (index = 1; index < randomNum + 1; index++)
+            blockRandomValue[index] = 3;
+        for (index = randomNum + 1; index < MyClass.row * MyClass.colume; index++)
+            blockRandomValue[index] = UnityEngine.Random.Range(1, 3);
 
         //创建随机数组后的随机序列
         blockRandomIndex = MyClass.CreatRandomArray(MyClass.row * MyClass.colume);
@@ -570,12 +570,12 @@ public class GameController : MonoBehaviour {
 
         // All four conditions are computed before any recursion; the selectedState checks inside
         // each branch still hold because they are taken again on the next call.
-        bool cond1 = n < MyClass.row - 1 && currentSelectedValue == GameBlocks[m, n + 1].GetComponent<Block>().blockValue && GameBlocks[m, n + 1].GetComponent<Block>().blockSelectedState == 0;
-        bool cond2 = n > 0 && currentSelectedValue == GameBlocks[m, n - 1].GetComponent<Block>().blockValue && GameBlocks[m, n - 1].GetComponent<Block>().blockSelectedState == 0;
-        bool cond3 = m > 0 && currentSelectedValue == GameBlocks[m - 1, n].GetComponent<Block>().blockValue && GameBlocks[m - 1, n].GetComponent<Block>().blockSelectedState == 0;
-        bool cond4 = m < MyClass.colume - 1 && currentSelectedValue == GameBlocks[m + 1, n].GetComponent<Block>().blockValue && GameBlocks[m + 1, n].GetComponent<Block>().blockSelectedState == 0;
+        bool spreadUp = n < MyClass.row - 1 && currentSelectedValue == GameBlocks[m, n + 1].GetComponent<Block>().blockValue && GameBlocks[m, n + 1].GetComponent<Block>().blockSelectedState == 0;
+        bool spreadDown = n > 0 && currentSelectedValue == GameBlocks[m, n - 1].GetComponent<Block>().blockValue && GameBlocks[m, n - 1].GetComponent<Block>().blockSelectedState == 0;
+        bool spreadLeft = m > 0 && currentSelectedValue == GameBlocks[m - 1, n].GetComponent<Block>().blockValue && GameBlocks[m - 1, n].GetComponent<Block>().blockSelectedState == 0;
+        bool spreadRight = m < MyClass.colume - 1 && currentSelectedValue == GameBlocks[m + 1, n].GetComponent<Block>().blockValue && GameBlocks[m + 1, n].GetComponent<Block>().blockSelectedState == 0;
 
-        if (cond1)//自下而上递归进行查询
+        if (spreadUp)//自下而上递归进行查询
         {
             int up = n + 1;
 
@@ -585,7 +585,7 @@ public class GameController : MonoBehaviour {
 
         }
 
-        if (cond2)
+        if (spreadDown)
         {
             int down = n - 1;
 
@@ -595,7 +595,7 @@ public class GameController : MonoBehaviour {
 
         }
 
-        if (cond3)
+        if (spreadLeft)
         {
             int left = m - 1;
 
@@ -605,7 +605,7 @@ public class GameController : MonoBehaviour {
 
         }
 
-        if (cond4)
+        if (spreadRight)
         {
             int right = m + 1;
 
@@ -729,7 +729,7 @@ public class GameController : MonoBehaviour {
         }
 
         //获取当前游戏块中的最大值，使用整理后的数组进行计算
-        GetMaxBlockValue1();
+        GetAdjustedMaxBlockValue();
 
         //为空的相应位置，在其正上方生成新的块，并按几率赋值
         for (j = 0; j < MyClass.row; j++)
@@ -1072,7 +1072,7 @@ public class GameController : MonoBehaviour {
     /// <returns></returns>
     public bool GameDefeatJudgement()
     {
-        bool cond = true;
+        bool allIsolated = true;
 
         for (int j = 0; j < MyClass.row; j++)
         {
@@ -1080,7 +1080,7 @@ public class GameController : MonoBehaviour {
             {
                 if (!GameBlocks[i, j].GetComponent<Block>().IsIsolateBlock())
                 {
-                    cond = false;
+                    allIsolated = false;
                     // The break only leaves the inner loop; the outer loop keeps scanning, which
                     // does not change the result.
                     break;
@@ -1090,7 +1090,7 @@ public class GameController : MonoBehaviour {
 
         // Returns true only when every block reports itself isolated, meaning no merge is
         // possible.
-        return cond;
+        return allIsolated;
     }
 
     public void GameDefeat()

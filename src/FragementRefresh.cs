@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FragementRefresh : MonoBehaviour {
 
-	float tempFloat;
+	float driftAngle;
 	GameObject tempFragement;
 	float refreshTimer;
 
@@ -21,8 +21,8 @@ public class FragementRefresh : MonoBehaviour {
 			tempFragement = Instantiate(MyClass.FragementResources[Random.Range(0, 4)], new Vector3(Random.Range(-3.75f, 3.75f), -6.67f, -1) , Quaternion.identity) as GameObject;
 			// An angle of 60 to 120 degrees points the drift upward, leaning at most 30 degrees
 			// left or right. For example, 90 gives (0, 1, 0).
-			tempFloat = Random.Range(60f, 120f);
-			tempFragement.GetComponent<Fragment>().translateDirection = new Vector3(Mathf.Cos(tempFloat * Mathf.PI / 180), Mathf.Sin(tempFloat * Mathf.PI / 180), 0);
+			driftAngle = Random.Range(60f, 120f);
+			tempFragement.GetComponent<Fragment>().translateDirection = new Vector3(Mathf.Cos(driftAngle * Mathf.PI / 180), Mathf.Sin(driftAngle * Mathf.PI / 180), 0);
 			tempFragement.GetComponent<Fragment>().translateSpeed = Random.Range (0.8f, 1.2f);
 			tempFragement.GetComponent<Fragment>().rotateSpeed = Random.Range (45, 90);
 			tempFragement.transform.SetParent (GameObject.Find ("BackgroundImage").transform);

@@ -12,7 +12,7 @@ public class GoalNumImage : MonoBehaviour {
 
     void Update()
     {
-        // Sprites are read at index 2 × goalNumber − 1, so the goal 6 uses sprite 11.
+        // Sprites are read at index 2 × goalNumber − 1, so the goal 12 uses sprite 23.
         selfImage.sprite = MyClass.BlockSpriteResources[2 * MyClass.goalNumber - 1];
     }
 }
